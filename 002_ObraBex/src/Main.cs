@@ -413,17 +413,17 @@ namespace ObraBex {
                 // Strips the folder and the suffix to get the display name, so
                 // "...\plugins\hamming_drarinix.dll" becomes "hamming". The selection handlers rebuild
                 // the path from this name, so both places must use the same suffix.
-                cbCodes.Items.Add(liste_dll[i].Replace(dossier_plugins + "\\", "").Replace("_drarinix.dll", "").ToString());
+                cbCodes.Items.Add(System.IO.Path.GetFileName(liste_dll[i]).Replace("_drarinix.dll", "").ToString());
             }
             //get the list of errors generator plugins and put it in choice list
             liste_dll = System.IO.Directory.GetFiles(dossier_plugins, "*_ge.dll");
             for (int i = 0; i <= liste_dll.GetUpperBound(0); i++) {
-                cbPerturb.Items.Add(liste_dll[i].Replace(dossier_plugins + "\\", "").Replace("_ge.dll", "").ToString());
+                cbPerturb.Items.Add(System.IO.Path.GetFileName(liste_dll[i]).Replace("_ge.dll", "").ToString());
             }
         }
 
         //the default directory for plugin selection
-        private string dossier_plugins = System.Windows.Forms.Application.StartupPath + "\\plugins";
+        private string dossier_plugins = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "plugins");
 
         //store the worked data
         private System.Collections.Hashtable informations = new System.Collections.Hashtable();
@@ -446,7 +446,7 @@ namespace ObraBex {
             //creates a new assembly loader and display his settings menu into the specified panel
             codecr = new AssemblyLoader(menuStrip1, MainContenair.Panel1);
             //try to load the plugin, if it fails...
-            if (!codecr.Load(dossier_plugins + "\\" + cbCodes.SelectedItem.ToString() + "_drarinix.dll", cbCodes.Top, cbCodes.Left + cbCodes.Width) && codecr.GetErrorMessage() != null) {
+            if (!codecr.Load(System.IO.Path.Combine(dossier_plugins, cbCodes.SelectedItem.ToString() + "_drarinix.dll"), cbCodes.Top, cbCodes.Left + cbCodes.Width) && codecr.GetErrorMessage() != null) {
                 //throws a error message and release memory allocated
                 System.Windows.Forms.MessageBox.Show(codecr.GetErrorMessage(), "Erreur", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 // codecr is cleared only when Load fails and reports a message. The previous
@@ -466,7 +466,7 @@ namespace ObraBex {
                 gepert = null;
             }//same
             gepert = new AssemblyLoader(menuStrip1, MainContenair.Panel2);
-            if (!gepert.Load(dossier_plugins + "\\" + cbPerturb.SelectedItem.ToString() + "_ge.dll", cbPerturb.Top, cbPerturb.Left + cbPerturb.Width) && gepert.GetErrorMessage() != null) {
+            if (!gepert.Load(System.IO.Path.Combine(dossier_plugins, cbPerturb.SelectedItem.ToString() + "_ge.dll"), cbPerturb.Top, cbPerturb.Left + cbPerturb.Width) && gepert.GetErrorMessage() != null) {
                 System.Windows.Forms.MessageBox.Show(gepert.GetErrorMessage(), "Erreur", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 gepert = null;
             }
@@ -563,7 +563,7 @@ namespace ObraBex {
                 MainContenair.Enabled = false;
                 Run_Test.Enabled = false;
                 //create a hashtable entry to store the working directory
-                informations.Add("Working_directory", System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\DRARINIX Team\\DRARINIX Testeur\\Test " + num_config.ToString() + num_test.ToString());
+                informations.Add("Working_directory", System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "DRARINIX Team", "DRARINIX Testeur", "Test " + num_config.ToString() + num_test.ToString()));
                 //creates the directories found across the string to the directory name (it also creates all created as needed)
                 System.IO.Directory.CreateDirectory((string)informations["Working_directory"]);
                 //activates note taking
@@ -573,7 +573,7 @@ namespace ObraBex {
                 //copy the source file into the working directory
 
                 if (informations["Type"].ToString() == "texte") {
-                    informations.Add("Source_adresse_fichier", (string)informations["Working_directory"] + "\\" + new System.IO.FileInfo(textBox1.Text).Name);
+                    informations.Add("Source_adresse_fichier", System.IO.Path.Combine((string)informations["Working_directory"], new System.IO.FileInfo(textBox1.Text).Name));
                     informations.Add("Source_nom_fichier", new System.IO.FileInfo(textBox1.Text).Name);
                     // Copying the file means the test reads only from the working directory, next
                     // to its outputs.
@@ -585,7 +585,7 @@ namespace ObraBex {
                     informations.Add("Source_nom_fichier", new System.IO.FileInfo(textBox1.Text).Name);
                     // Images are always tested as source.bmp whatever the input format, so DoWork
                     // always reads a BMP file.
-                    informations.Add("Source_adresse_fichier", (string)informations["Working_directory"] + "\\source.bmp");
+                    informations.Add("Source_adresse_fichier", System.IO.Path.Combine((string)informations["Working_directory"], "source.bmp"));
                     //converts the source image to bmp
                     if (new System.IO.FileInfo(textBox1.Text).Extension != ".bmp") {
                         //get the image
@@ -815,11 +815,11 @@ namespace ObraBex {
             travail.ReportProgress(priori);
             //writes the perturbated signal to file
             if (!radioButton1.Checked) {
-                informations.Add("Erreur_adresse_fichier", informations["Working_directory"].ToString() + "\\texte_errone.txt");
+                informations.Add("Erreur_adresse_fichier", System.IO.Path.Combine(informations["Working_directory"].ToString(), "texte_errone.txt"));
                 write_txt(new System.IO.FileInfo((string)informations["Erreur_adresse_fichier"]), erreur_decode);
             }
             else {
-                informations.Add("Erreur_adresse_fichier", informations["Working_directory"].ToString() + "\\image_erronee.bmp");
+                informations.Add("Erreur_adresse_fichier", System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_erronee.bmp"));
                 write_picture(new System.IO.FileInfo((string)informations["Erreur_adresse_fichier"]), erreur_decode, image_header);
             }
             erreur_decode = null;
@@ -853,11 +853,11 @@ namespace ObraBex {
             travail.ReportProgress(priori);
             //writes the corrected bitstream to file
             if (!radioButton1.Checked) {
-                informations.Add("Correction_adresse_fichier", informations["Working_directory"].ToString() + "\\texte_apres_correction.txt");
+                informations.Add("Correction_adresse_fichier", System.IO.Path.Combine(informations["Working_directory"].ToString(), "texte_apres_correction.txt"));
                 write_txt(new System.IO.FileInfo((string)informations["Correction_adresse_fichier"]), signal_code);
             }
             else {
-                informations.Add("Correction_adresse_fichier", informations["Working_directory"].ToString() + "\\image_apres_correction.bmp");
+                informations.Add("Correction_adresse_fichier", System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction.bmp"));
                 write_picture(new System.IO.FileInfo((string)informations["Correction_adresse_fichier"]), signal_code, image_header);
             }
             signal_code = null;
@@ -1039,7 +1039,7 @@ namespace ObraBex {
                             Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, 200, hauteur);
                             Dradphic.DrawImage(Picture1, Drect);
-                            Picture.Save(informations["Working_directory"].ToString() + "\\image_erronee_miniature.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                            Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_erronee_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         else { //otherwise the thumbnail keeps the original size
                             System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, Picture1.PixelFormat);
@@ -1049,7 +1049,7 @@ namespace ObraBex {
                             Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, Picture1.Width, Picture1.Height);
                             Dradphic.DrawImage(Picture1, Drect);
-                            Picture.Save(informations["Working_directory"].ToString() + "\\image_erronee_miniature.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                            Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_erronee_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         Picture1.Dispose();
                     }
@@ -1076,7 +1076,7 @@ namespace ObraBex {
                             Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, 200, hauteur);
                             Dradphic.DrawImage(Picture1, Drect);
-                            Picture.Save(informations["Working_directory"].ToString() + "\\image_apres_correction_miniature.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                            Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         else { //otherwise the thumbnail keeps the original size
                             System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, Picture1.PixelFormat);
@@ -1086,7 +1086,7 @@ namespace ObraBex {
                             Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, Picture1.Width, Picture1.Height);
                             Dradphic.DrawImage(Picture1, Drect);
-                            Picture.Save(informations["Working_directory"].ToString() + "\\image_apres_correction_miniature.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                            Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         Picture1.Dispose();
                     }

@@ -68,7 +68,8 @@ namespace ObraBex.Tests
         {
             if (Relancer(this))
                 return;
-            Main test = Nouveau_test(Fenetre_principale());
+            MDIForm mdi = Fenetre_principale();
+            Main test = Nouveau_test(mdi);
             MenuStrip menu = Champ<MenuStrip>(test, "menuStrip1");
             SplitContainer choix = Champ<SplitContainer>(test, "MainContenair");
             ComboBox codes = Champ<ComboBox>(test, "cbCodes");
@@ -82,6 +83,11 @@ namespace ObraBex.Tests
             Assert.Single(choix.Panel1.Controls.Find("btnPropertiCorrect", false));
             Assert.False(choix.Panel1.Controls["btnPropertiCorrect"].Enabled);
             Assert.True(choix.Panel2.Controls["btnPropertiCorrect"].Enabled);
+
+            // A click on the test window makes it the active child again, and Mono's MDI code merges its menus.
+            Nouveau_test(mdi).Activate();
+            test.Activate();
+            Assert.Equal(new[] { "Nouveau test", "Ouvrir *.ccerapport" }, mdi.MainMenuStrip.Items.Cast<ToolStripItem>().Select(item => item.Text));
 
             // Seen in FormClosed, after the window's own handler and before the window is disposed.
             int restants = -1;

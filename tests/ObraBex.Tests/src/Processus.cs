@@ -44,14 +44,12 @@ namespace ObraBex.Tests
         }
 
         /// <summary>
-        /// Starts "mono ObraBex.Tests.exe" on a test, or with none, a process of the same name that waits until
-        /// its input closes.
+        /// Starts "mono ObraBex.Tests.exe" on a test.
         /// </summary>
-        public static Process Demarrer(string test, params string[] arguments)
+        private static Process Demarrer(string test, params string[] arguments)
         {
             var info = new ProcessStartInfo("mono", string.Join(" ", new[] { exe }.Concat(arguments).Select(a => "\"" + a + "\"")));
             info.UseShellExecute = false;
-            info.RedirectStandardInput = true;
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
             info.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
@@ -63,12 +61,6 @@ namespace ObraBex.Tests
         {
             dans_processus = true;
             string test = Environment.GetEnvironmentVariable(Variable);
-            if (string.IsNullOrEmpty(test))
-            {
-                Console.WriteLine("prêt");
-                Console.In.ReadToEnd();
-                return 0;
-            }
             Type type = typeof(Processus).Assembly.GetType(test.Split(' ')[0]);
             try
             {

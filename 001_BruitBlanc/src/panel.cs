@@ -37,6 +37,7 @@ namespace Bruit_Blanc
             // ShowDialog.
             param param_form = new param(ref parametres);
             param_form.ShowDialog();
+            param_form.Dispose();
         }
     }
 }

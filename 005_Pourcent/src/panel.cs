@@ -40,6 +40,7 @@ namespace Pourcent
             // The dialog gets the same table, so each slider move changes the parameter at once.
             param prm = new param(ref parametres);
             prm.ShowDialog();
+            prm.Dispose();
         }
     }
 }

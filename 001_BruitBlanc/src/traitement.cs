@@ -48,7 +48,7 @@ namespace Bruit_Blanc
                 //
                 // Generate an array that matches draw of a white noise 
                 //
-                binary = (int)(rnd.NextDouble() / 0.5) - 1;
+                binary = (int)((rnd.NextDouble() / 0.5 - 1) * int.MaxValue);
 
                 sign = binary >> 31;
                 sign ^= binary >> 27;
@@ -70,7 +70,7 @@ namespace Bruit_Blanc
                 //
                 // Modify the Data
                
-                idx = pos + binary;
+                idx = pos + (int)val;
                 // Wraps the index back into 0 to Length - 1.
                 if (idx < 0)
                 {

@@ -154,6 +154,9 @@ namespace ObraBex.Tests
             Champ<RadioButton>(test, "radioButton2").Checked = true;
             Assert.Equal("Ouvrir un fichier texte", Champ<OpenFileDialog>(test, "OFD").Title);
             string source = Texte_source();
+            // White noise may put two errors in one word, which no code corrects: at 0.1 % they stay far apart.
+            Champ<ComboBox>(test, "cbPerturb").SelectedItem = "BruitBlanc";
+            Champ<AssemblyLoader>(test, "gepert").parametre["Pourcentage"] = 0.1f;
             Rapport rapport = Tester(test, "hamming84", "BruitBlanc", source);
 
             string dossier = (string)rapport.rapport_info["Working_directory"];

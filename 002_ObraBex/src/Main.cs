@@ -591,8 +591,8 @@ namespace ObraBex {
                     if (new System.IO.FileInfo(textBox1.Text).Extension != ".bmp") {
                         //get the image
                         System.Drawing.Image Picture1 = System.Drawing.Image.FromFile(textBox1.Text);
-                        //create a blank bitmap with the same width / height / bit per pixels
-                        System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, Picture1.PixelFormat);
+                        //create a blank bitmap with the same width / height / bit per pixels (24 for a palette image)
+                        System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, format_dessin(Picture1));
                         //a drawing tool
                         System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
                         //define the interportalisation
@@ -671,6 +671,14 @@ namespace ObraBex {
                 //throws a error message
                 System.Windows.Forms.MessageBox.Show("Les ou l'erreur suivante empêche l'execution du test : \r\n\r\n" + errorMessage, "Erreur de configuration", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
             }
+        }
+
+        /// <summary>
+        /// The pixel format of a copy to draw on. A drawing surface cannot be made on an indexed
+        /// (palette) image, such as a GIF or an 8-bit BMP, so such a copy is made in 24 bits.
+        /// </summary>
+        private static System.Drawing.Imaging.PixelFormat format_dessin(System.Drawing.Image image) {
+            return (image.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0 ? System.Drawing.Imaging.PixelFormat.Format24bppRgb : image.PixelFormat;
         }
 
         /// <summary>
@@ -1033,7 +1041,7 @@ namespace ObraBex {
                             // Example: 800 x 600 gives 200 x 150, with the height truncated by
                             // integer division.
                             int hauteur = (Picture1.Height * 200) / Picture1.Width;
-                            System.Drawing.Image Picture = new System.Drawing.Bitmap(200, hauteur, Picture1.PixelFormat);
+                            System.Drawing.Image Picture = new System.Drawing.Bitmap(200, hauteur, format_dessin(Picture1));
                             System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
                             Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                             Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -1043,7 +1051,7 @@ namespace ObraBex {
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_erronee_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         else { //otherwise the thumbnail keeps the original size
-                            System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, Picture1.PixelFormat);
+                            System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, format_dessin(Picture1));
                             System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
                             Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                             Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -1070,7 +1078,7 @@ namespace ObraBex {
                         System.Drawing.Image Picture1 = System.Drawing.Image.FromFile((string)informations["Correction_adresse_fichier"]);
                         if (Picture1.Width > 200) {
                             int hauteur = (Picture1.Height * 200) / Picture1.Width;
-                            System.Drawing.Image Picture = new System.Drawing.Bitmap(200, hauteur, Picture1.PixelFormat);
+                            System.Drawing.Image Picture = new System.Drawing.Bitmap(200, hauteur, format_dessin(Picture1));
                             System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
                             Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                             Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -1080,7 +1088,7 @@ namespace ObraBex {
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         else { //otherwise the thumbnail keeps the original size
-                            System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, Picture1.PixelFormat);
+                            System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, format_dessin(Picture1));
                             System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
                             Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                             Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;

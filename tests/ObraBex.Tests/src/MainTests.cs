@@ -127,7 +127,8 @@ namespace ObraBex.Tests
                     dessin.SetPixel(x, x, Color.FromArgb(x * 16, 255 - x * 16, 90));
                 dessin.Save(image, ImageFormat.Bmp);
             }
-            Rapport rapport = Tester(Nouveau_test(Fenetre_principale()), "hamming74", "Pourcent", image);
+            Main test = Nouveau_test(Fenetre_principale());
+            Rapport rapport = Tester(test, "hamming74", "Pourcent", image);
 
             string dossier = (string)rapport.rapport_info["Working_directory"];
             foreach (string fichier in new[] { "source.bmp", "image_erronee.bmp", "image_apres_correction.bmp" })
@@ -143,6 +144,16 @@ namespace ObraBex.Tests
                 rouvert.tabControl1.TabPages[0].Controls.OfType<Label>().Select(label => label.Text));
             Assert.Equal(new[] { rouvert.pictureBox6, rouvert.pictureBox5, rouvert.pictureBox4 }, rouvert.tabControl1.TabPages[1].Controls.Cast<Control>());
             Assert.NotNull(rouvert.pictureBox5.Image);
+
+            // Palette images: a GIF is redrawn into source.bmp, an 8-bit BMP is tested as it is.
+            string gif = Path.Combine(Path.GetTempPath(), "obrabex-source.gif");
+            string bmp8 = Path.Combine(Path.GetTempPath(), "obrabex-source-8.bmp");
+            using (Image dessin = Image.FromFile(image))
+                dessin.Save(gif, ImageFormat.Gif);
+            using (Bitmap dessin = new Bitmap(16, 16, PixelFormat.Format8bppIndexed))
+                dessin.Save(bmp8, ImageFormat.Bmp);
+            foreach (string palette in new[] { gif, bmp8 })
+                Assert.NotNull(Tester(test, "hamming74", "Pourcent", palette).pictureBox4.Image);
         }
 
         [Fact]

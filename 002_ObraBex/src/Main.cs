@@ -877,6 +877,18 @@ namespace ObraBex {
 
         //function which occurs when the background worker has fisinhed his job
         private void travail_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e) {
+            // A step that threw in DoWork left the output files unwritten: the form is given back,
+            // the unfinished report window closed and the error shown.
+            if (e.Error != null) {
+                SplitSource.Enabled = true;
+                MainContenair.Enabled = true;
+                Run_Test.Enabled = true;
+                avnacement.Visible = false;
+                fenetre_rapport.Close();
+                fenetre_rapport = null;
+                System.Windows.Forms.MessageBox.Show(e.Error.Message, "Erreur", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                return;
+            }
             //create binary streams in which are store the different outputs of the process
             System.IO.BinaryReader source = new System.IO.BinaryReader(System.IO.File.Open((string)informations["Source_adresse_fichier"], System.IO.FileMode.Open));
             // The source, erroneous and corrected files are compared byte by byte over

@@ -157,6 +157,24 @@ namespace ObraBex.Tests
         }
 
         [Fact]
+        public void Une_etape_qui_echoue_est_signalee_et_rend_la_fenetre()
+        {
+            if (Relancer(this))
+                return;
+            Main test = Nouveau_test(Fenetre_principale());
+            Champ<RadioButton>(test, "radioButton2").Checked = true;
+            string vide = Path.Combine(Path.GetTempPath(), "obrabex-vide.txt");
+            File.WriteAllText(vide, "");
+            Champ<ComboBox>(test, "cbCodes").SelectedItem = "hamming84";
+            Champ<ComboBox>(test, "cbPerturb").SelectedItem = "Pourcent";
+            Champ<TextBox>(test, "textBox1").Text = vide;
+            Button tester = Champ<Button>(test, "Run_Test");
+            Pendant(() => { tester.PerformClick(); Attendre(() => tester.Enabled); }, f => f.Modal, boite => Assert.Equal("Erreur", boite.Text));
+            Assert.True(tester.Enabled);
+            Assert.Empty(test.MdiParent.MdiChildren.OfType<Rapport>());
+        }
+
+        [Fact]
         public void Un_test_de_texte_avec_hamming84_et_bruit_blanc_corrige_toutes_les_erreurs()
         {
             if (Relancer(this))

@@ -76,26 +76,29 @@ namespace ObraBex.Tests
 
         /// <summary>
         /// Runs action, which waits in a message loop, hands the first open window that trouver picks to verifier,
-        /// then closes that window so that action ends.
+        /// then closes that window so that action ends. A timer looks for it: Mono raises no Idle in a modal loop
+        /// that runs inside Application.DoEvents.
         /// </summary>
         public static void Pendant(Action action, Func<Form, bool> trouver, Action<Form> verifier)
         {
             Exception erreur = null;
             bool vu = false;
-            EventHandler idle = null;
-            idle = (sender, e) => {
-                Form fenetre = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(trouver);
-                if (fenetre == null)
-                    return;
-                Application.Idle -= idle;
-                vu = true;
-                try { verifier(fenetre); }
-                catch (Exception ex) { erreur = ex; }
-                fenetre.Close();
-            };
-            Application.Idle += idle;
-            try { action(); }
-            finally { Application.Idle -= idle; }
+            using (System.Windows.Forms.Timer minuterie = new System.Windows.Forms.Timer())
+            {
+                minuterie.Interval = 50;
+                minuterie.Tick += (sender, e) => {
+                    Form fenetre = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(trouver);
+                    if (fenetre == null)
+                        return;
+                    minuterie.Stop();
+                    vu = true;
+                    try { verifier(fenetre); }
+                    catch (Exception ex) { erreur = ex; }
+                    fenetre.Close();
+                };
+                minuterie.Start();
+                action();
+            }
             Assert.True(vu, "aucune fenêtre ne s'est ouverte");
             if (erreur != null)
                 throw erreur;

@@ -961,12 +961,12 @@ namespace ObraBex {
             // The difference in bytes is shown as whole megabytes plus the remaining kilobytes.
             // Example: 3,500,000 gives "3Mo 345Ko". Abs makes a shrinking working set show as a
             // positive figure.
-            int temp2 = System.Math.Abs(int.Parse(informations["Code_memoire_after"].ToString()) - int.Parse(informations["Code_memoire_before"].ToString()));
+            long temp2 = System.Math.Abs(long.Parse(informations["Code_memoire_after"].ToString()) - long.Parse(informations["Code_memoire_before"].ToString()));
             informations["Code_memoire"] = (temp2 / 1048576).ToString() + "Mo " + (((temp2 / 1024) % 1024).ToString()) + "Ko";
             fenetre_rapport.label16.Text = "Utilisation mémoire : " + informations["Code_memoire"].ToString();
             informations["Corrige_temps_f"] = (int.Parse(informations["Corrige_temps_exec"].ToString()) / 1000).ToString() + "s " + (int.Parse(informations["Corrige_temps_exec"].ToString()) % 1000).ToString() + "ms";
             fenetre_rapport.label19.Text = "Temps de correction : " + informations["Corrige_temps_f"].ToString();
-            temp2 = System.Math.Abs(int.Parse(informations["Corrige_memoire_after"].ToString()) - int.Parse(informations["Corrige_memoire_before"].ToString()));
+            temp2 = System.Math.Abs(long.Parse(informations["Corrige_memoire_after"].ToString()) - long.Parse(informations["Corrige_memoire_before"].ToString()));
             informations["Corrige_memoire"] = (temp2 / 1048576).ToString() + "Mo " + (((temp2 / 1024) % 1024).ToString()) + "Ko";
             fenetre_rapport.label20.Text = "Utilisation mémoire : " + informations["Corrige_memoire"].ToString();
             informations["Code_taille_k"] = (int.Parse(informations["Code_taille"].ToString()) / 1024).ToString();

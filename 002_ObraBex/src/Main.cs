@@ -977,11 +977,11 @@ namespace ObraBex {
             // 75. With no injected errors this is a float 0/0, which yields NaN instead of
             // throwing.
             informations["Pourcen_erreur_correct"] = ((float.Parse(informations["nb_erreur_genere"].ToString()) - float.Parse(informations["nb_non_corrige"].ToString())) * 100) / float.Parse(informations["nb_erreur_genere"].ToString());
-            // Share of encoded bits that match the source after correction. Example: 8000 bits
+            // Share of source bits that match the source after correction. Example: 8000 bits
             // with 40 still wrong gives 99.5. The next line measures the same share before
             // correction.
-            informations["Pourcen_inte_final"] = ((float.Parse(informations["Code_taille_bit"].ToString()) - float.Parse(informations["nb_non_corrige"].ToString())) * 100) / float.Parse(informations["Code_taille_bit"].ToString());
-            informations["Pourcen_inte_errone"] = ((float.Parse(informations["Code_taille_bit"].ToString()) - float.Parse(informations["nb_erreur_genere"].ToString())) * 100) / float.Parse(informations["Code_taille_bit"].ToString());
+            informations["Pourcen_inte_final"] = ((float.Parse(informations["Source_taille_bit"].ToString()) - float.Parse(informations["nb_non_corrige"].ToString())) * 100) / float.Parse(informations["Source_taille_bit"].ToString());
+            informations["Pourcen_inte_errone"] = ((float.Parse(informations["Source_taille_bit"].ToString()) - float.Parse(informations["nb_erreur_genere"].ToString())) * 100) / float.Parse(informations["Source_taille_bit"].ToString());
             fenetre_rapport.label26.Text = "% d'erreurs corrigées : " + informations["Pourcen_erreur_correct"].ToString();
             fenetre_rapport.label27.Text = "% d'intégrité du message d'origine par rapport au message final : " + informations["Pourcen_inte_final"].ToString() +
                 " - % d'intégrité du message d'origine par rapport au message erroné : " + informations["Pourcen_inte_errone"].ToString();

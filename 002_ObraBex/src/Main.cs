@@ -606,6 +606,7 @@ namespace ObraBex {
                         //save it
                         Picture.Save((string)informations["Source_adresse_fichier"], System.Drawing.Imaging.ImageFormat.Bmp);
                         //release memory
+                        Dradphic.Dispose();
                         Picture1.Dispose();
                         Picture.Dispose();
 
@@ -629,6 +630,7 @@ namespace ObraBex {
                             DradphicReduit.DrawImage(PictureGrande, DrectReduit);
                             // Image.FromFile keeps its file locked until disposed, so this image
                             // must be disposed before saving over the same path.
+                            DradphicReduit.Dispose();
                             PictureGrande.Dispose();
                             PictureReduite.Save((string)informations["Source_adresse_fichier"], System.Drawing.Imaging.ImageFormat.Bmp);
                             PictureReduite.Dispose();
@@ -1061,6 +1063,8 @@ namespace ObraBex {
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, 200, hauteur);
                             Dradphic.DrawImage(Picture1, Drect);
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_erronee_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                            Dradphic.Dispose();
+                            Picture.Dispose();
                         }
                         else { //otherwise the thumbnail keeps the original size
                             System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, format_dessin(Picture1));
@@ -1071,6 +1075,8 @@ namespace ObraBex {
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, Picture1.Width, Picture1.Height);
                             Dradphic.DrawImage(Picture1, Drect);
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_erronee_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                            Dradphic.Dispose();
+                            Picture.Dispose();
                         }
                         Picture1.Dispose();
                     }
@@ -1098,6 +1104,8 @@ namespace ObraBex {
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, 200, hauteur);
                             Dradphic.DrawImage(Picture1, Drect);
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                            Dradphic.Dispose();
+                            Picture.Dispose();
                         }
                         else { //otherwise the thumbnail keeps the original size
                             System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, format_dessin(Picture1));
@@ -1108,6 +1116,8 @@ namespace ObraBex {
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, Picture1.Width, Picture1.Height);
                             Dradphic.DrawImage(Picture1, Drect);
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                            Dradphic.Dispose();
+                            Picture.Dispose();
                         }
                         Picture1.Dispose();
                     }

@@ -691,7 +691,7 @@ namespace ObraBex {
         /// </summary>
         private void write_picture(System.IO.FileInfo filename, byte[] datas, byte[] header) {
             //create a writer binary orientated
-            System.IO.BinaryWriter image = new System.IO.BinaryWriter(filename.OpenWrite());
+            System.IO.BinaryWriter image = new System.IO.BinaryWriter(filename.Create());
             image.Write(header);
             for (int i = 0; i < datas.Length; i = i + 8) {
                 byte octet = 0;
@@ -708,7 +708,7 @@ namespace ObraBex {
         /// </summary>
         private void write_txt(System.IO.FileInfo filename, byte[] datas) {
             //same as above
-            System.IO.BinaryWriter txt = new System.IO.BinaryWriter(filename.OpenWrite());
+            System.IO.BinaryWriter txt = new System.IO.BinaryWriter(filename.Create());
             for (int i = 0; i < datas.Length; i = i + 8) {
                 int octet = 0;
                 for (byte j = 0; j <= 7; j++) {

@@ -186,6 +186,10 @@ namespace ObraBex.Tests
             // White noise may put two errors in one word, which no code corrects: at 0.1 % they stay far apart.
             Champ<ComboBox>(test, "cbPerturb").SelectedItem = "BruitBlanc";
             Champ<AssemblyLoader>(test, "gepert").parametre["Pourcentage"] = 0.1f;
+            // Each start numbers its tests alike, so a longer file from an earlier start may wait in the folder.
+            string dossier_prevu = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "DRARINIX Team", "DRARINIX Testeur", "Test " + Champ<int>(test, "num_config") + "0");
+            Directory.CreateDirectory(dossier_prevu);
+            File.WriteAllText(Path.Combine(dossier_prevu, "texte_apres_correction.txt"), File.ReadAllText(source) + "et un reste.");
             Rapport rapport = Tester(test, "hamming84", "BruitBlanc", source);
 
             string dossier = (string)rapport.rapport_info["Working_directory"];

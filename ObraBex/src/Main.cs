@@ -81,7 +81,7 @@ namespace ObraBex {
         /// <summary>
         /// Visual Studio provided field contenaing informations about this form layout
         /// </summary>
-        private System.Windows.Forms.GroupBox avnacement;
+        private System.Windows.Forms.GroupBox avancement;
         /// <summary>
         /// Visual Studio provided field contenaing informations about this form layout
         /// </summary>
@@ -139,7 +139,7 @@ namespace ObraBex {
             this.textBox1 = new System.Windows.Forms.TextBox();
             this.OFD = new System.Windows.Forms.OpenFileDialog();
             this.travail = new System.ComponentModel.BackgroundWorker();
-            this.avnacement = new System.Windows.Forms.GroupBox();
+            this.avancement = new System.Windows.Forms.GroupBox();
             this.label1 = new System.Windows.Forms.Label();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
@@ -150,7 +150,7 @@ namespace ObraBex {
             this.SplitSource.Panel1.SuspendLayout();
             this.SplitSource.Panel2.SuspendLayout();
             this.SplitSource.SuspendLayout();
-            this.avnacement.SuspendLayout();
+            this.avancement.SuspendLayout();
             this.SuspendLayout();
             // 
             // fichierToolStripMenuItem
@@ -310,18 +310,18 @@ namespace ObraBex {
             this.travail.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.travail_RunWorkerCompleted);
             this.travail.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.travail_ProgressChanged);
             // 
-            // avnacement
+            // avancement
             // 
-            this.avnacement.Anchor = System.Windows.Forms.AnchorStyles.Top;
-            this.avnacement.Controls.Add(this.label1);
-            this.avnacement.Controls.Add(this.progressBar1);
-            this.avnacement.Location = new System.Drawing.Point(35, 82);
-            this.avnacement.Name = "avnacement";
-            this.avnacement.Size = new System.Drawing.Size(263, 92);
-            this.avnacement.TabIndex = 12;
-            this.avnacement.TabStop = false;
-            this.avnacement.Text = "Veuillez Patienter ...";
-            this.avnacement.Visible = false;
+            this.avancement.Anchor = System.Windows.Forms.AnchorStyles.Top;
+            this.avancement.Controls.Add(this.label1);
+            this.avancement.Controls.Add(this.progressBar1);
+            this.avancement.Location = new System.Drawing.Point(35, 82);
+            this.avancement.Name = "avancement";
+            this.avancement.Size = new System.Drawing.Size(263, 92);
+            this.avancement.TabIndex = 12;
+            this.avancement.TabStop = false;
+            this.avancement.Text = "Veuillez Patienter ...";
+            this.avancement.Visible = false;
             // 
             // label1
             // 
@@ -365,7 +365,7 @@ namespace ObraBex {
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(331, 256);
-            this.Controls.Add(this.avnacement);
+            this.Controls.Add(this.avancement);
             this.Controls.Add(this.Run_Test);
             this.Controls.Add(this.MainContenair);
             this.Controls.Add(this.SplitSource);
@@ -391,7 +391,7 @@ namespace ObraBex {
             this.SplitSource.Panel2.ResumeLayout(false);
             this.SplitSource.Panel2.PerformLayout();
             this.SplitSource.ResumeLayout(false);
-            this.avnacement.ResumeLayout(false);
+            this.avancement.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -559,7 +559,7 @@ namespace ObraBex {
                 // Disabling the setup controls keeps the file, the type and the plugins fixed
                 // while the worker runs. Disabling Run_Test prevents a second RunWorkerAsync on a
                 // busy worker, which would throw.
-                avnacement.Visible = true;
+                avancement.Visible = true;
                 SplitSource.Enabled = false;
                 MainContenair.Enabled = false;
                 Run_Test.Enabled = false;
@@ -594,19 +594,19 @@ namespace ObraBex {
                         //create a blank bitmap with the same width / height / bit per pixels (24 for a palette image)
                         System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, format_dessin(Picture1));
                         //a drawing tool
-                        System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
+                        System.Drawing.Graphics Graphic = System.Drawing.Graphics.FromImage(Picture);
                         //define the interportalisation
-                        Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-                        Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                        Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                        Graphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                        Graphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                        Graphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                         //define a area in which to draw
                         System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, Picture1.Width, Picture1.Height);
                         //draw on the first image
-                        Dradphic.DrawImage(Picture1, Drect);
+                        Graphic.DrawImage(Picture1, Drect);
                         //save it
                         Picture.Save((string)informations["Source_adresse_fichier"], System.Drawing.Imaging.ImageFormat.Bmp);
                         //release memory
-                        Dradphic.Dispose();
+                        Graphic.Dispose();
                         Picture1.Dispose();
                         Picture.Dispose();
 
@@ -622,15 +622,15 @@ namespace ObraBex {
                             int largeur = (PictureGrande.Width * 75) / 100;
                             //create a new image but with a new width and height, reduced by 25 %
                             System.Drawing.Image PictureReduite = new System.Drawing.Bitmap(largeur, hauteur, PictureGrande.PixelFormat);
-                            System.Drawing.Graphics DradphicReduit = System.Drawing.Graphics.FromImage(PictureReduite);
-                            DradphicReduit.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-                            DradphicReduit.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                            DradphicReduit.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                            System.Drawing.Graphics GraphicReduit = System.Drawing.Graphics.FromImage(PictureReduite);
+                            GraphicReduit.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                            GraphicReduit.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                            GraphicReduit.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle DrectReduit = new System.Drawing.Rectangle(0, 0, largeur, hauteur);
-                            DradphicReduit.DrawImage(PictureGrande, DrectReduit);
+                            GraphicReduit.DrawImage(PictureGrande, DrectReduit);
                             // Image.FromFile keeps its file locked until disposed, so this image
                             // must be disposed before saving over the same path.
-                            DradphicReduit.Dispose();
+                            GraphicReduit.Dispose();
                             PictureGrande.Dispose();
                             PictureReduite.Save((string)informations["Source_adresse_fichier"], System.Drawing.Imaging.ImageFormat.Bmp);
                             PictureReduite.Dispose();
@@ -885,7 +885,7 @@ namespace ObraBex {
                 SplitSource.Enabled = true;
                 MainContenair.Enabled = true;
                 Run_Test.Enabled = true;
-                avnacement.Visible = false;
+                avancement.Visible = false;
                 fenetre_rapport.Close();
                 fenetre_rapport = null;
                 System.Windows.Forms.MessageBox.Show(e.Error.Message, "Erreur", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1006,7 +1006,7 @@ namespace ObraBex {
             SplitSource.Enabled = true;
             MainContenair.Enabled = true;
             Run_Test.Enabled = true;
-            avnacement.Visible = false;
+            avancement.Visible = false;
 
             //now log window side console has the same configuration as the host's side
             fenetre_rapport.rapport_info = (System.Collections.Hashtable)informations.Clone();
@@ -1056,26 +1056,26 @@ namespace ObraBex {
                             // integer division.
                             int hauteur = (Picture1.Height * 200) / Picture1.Width;
                             System.Drawing.Image Picture = new System.Drawing.Bitmap(200, hauteur, format_dessin(Picture1));
-                            System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
-                            Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-                            Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                            Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                            System.Drawing.Graphics Graphic = System.Drawing.Graphics.FromImage(Picture);
+                            Graphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                            Graphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                            Graphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, 200, hauteur);
-                            Dradphic.DrawImage(Picture1, Drect);
+                            Graphic.DrawImage(Picture1, Drect);
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_erronee_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-                            Dradphic.Dispose();
+                            Graphic.Dispose();
                             Picture.Dispose();
                         }
                         else { //otherwise the thumbnail keeps the original size
                             System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, format_dessin(Picture1));
-                            System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
-                            Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-                            Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                            Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                            System.Drawing.Graphics Graphic = System.Drawing.Graphics.FromImage(Picture);
+                            Graphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                            Graphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                            Graphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, Picture1.Width, Picture1.Height);
-                            Dradphic.DrawImage(Picture1, Drect);
+                            Graphic.DrawImage(Picture1, Drect);
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_erronee_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-                            Dradphic.Dispose();
+                            Graphic.Dispose();
                             Picture.Dispose();
                         }
                         Picture1.Dispose();
@@ -1097,26 +1097,26 @@ namespace ObraBex {
                         if (Picture1.Width > 200) {
                             int hauteur = (Picture1.Height * 200) / Picture1.Width;
                             System.Drawing.Image Picture = new System.Drawing.Bitmap(200, hauteur, format_dessin(Picture1));
-                            System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
-                            Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-                            Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                            Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                            System.Drawing.Graphics Graphic = System.Drawing.Graphics.FromImage(Picture);
+                            Graphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                            Graphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                            Graphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, 200, hauteur);
-                            Dradphic.DrawImage(Picture1, Drect);
+                            Graphic.DrawImage(Picture1, Drect);
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-                            Dradphic.Dispose();
+                            Graphic.Dispose();
                             Picture.Dispose();
                         }
                         else { //otherwise the thumbnail keeps the original size
                             System.Drawing.Image Picture = new System.Drawing.Bitmap(Picture1.Width, Picture1.Height, format_dessin(Picture1));
-                            System.Drawing.Graphics Dradphic = System.Drawing.Graphics.FromImage(Picture);
-                            Dradphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-                            Dradphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                            Dradphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                            System.Drawing.Graphics Graphic = System.Drawing.Graphics.FromImage(Picture);
+                            Graphic.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                            Graphic.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                            Graphic.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             System.Drawing.Rectangle Drect = new System.Drawing.Rectangle(0, 0, Picture1.Width, Picture1.Height);
-                            Dradphic.DrawImage(Picture1, Drect);
+                            Graphic.DrawImage(Picture1, Drect);
                             Picture.Save(System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction_miniature.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-                            Dradphic.Dispose();
+                            Graphic.Dispose();
                             Picture.Dispose();
                         }
                         Picture1.Dispose();

@@ -726,7 +726,7 @@ namespace ObraBex {
             byte[] bit_source = new byte[(int)informations["Source_taille_bit"]];
             byte[] image_header = new byte[54];
             int[] nb_bit = new int[2];
-            int priori;
+            int etape;
             int debut;
             System.Diagnostics.Stopwatch temps_exec = new System.Diagnostics.Stopwatch();
             System.IO.BinaryReader source;
@@ -748,10 +748,10 @@ namespace ObraBex {
                 debut = 0;
             }
 
-            priori = 0;
+            etape = 0;
             // Progress steps run from 0 to 7 in this method, one per stage. RunWorkerCompleted
             // adds the last step, so the bar reaches its Maximum of 8.
-            travail.ReportProgress(priori);
+            travail.ReportProgress(etape);
 
             //for all the bytes of the file which are not in the header
             for (int i = 0; i < ((int)informations["Source_taille"] - debut); i++) {
@@ -781,8 +781,8 @@ namespace ObraBex {
             informations.Add("Source_bit_1", nb_bit[1]);
 
             //updates the progress bar
-            priori++;
-            travail.ReportProgress(priori);
+            etape++;
+            travail.ReportProgress(etape);
 
             //get the memory usage before the encoding and also the processor time
             informations.Add("Code_memoire_before", System.Diagnostics.Process.GetCurrentProcess().WorkingSet64);
@@ -810,20 +810,20 @@ namespace ObraBex {
             informations.Add("Code_taille", code.Length / 8);
 
             //updates progress bar
-            priori++;
-            travail.ReportProgress(priori);
+            etape++;
+            travail.ReportProgress(etape);
             //add noise / errors to input signal
             byte[] erreur_genere = gepert.Code(code);
             code = null;
 
             //updates progressbar
-            priori++;
-            travail.ReportProgress(priori);
+            etape++;
+            travail.ReportProgress(etape);
             //decode the perturbated signal
             byte[] erreur_decode = codecr.Decode(erreur_genere);
             //updates progressbar
-            priori++;
-            travail.ReportProgress(priori);
+            etape++;
+            travail.ReportProgress(etape);
             //writes the perturbated signal to file
             if (!radioButton1.Checked) {
                 informations.Add("Erreur_adresse_fichier", System.IO.Path.Combine(informations["Working_directory"].ToString(), "texte_errone.txt"));
@@ -836,8 +836,8 @@ namespace ObraBex {
             erreur_decode = null;
 
             //updates progressbar
-            priori++;
-            travail.ReportProgress(priori);
+            etape++;
+            travail.ReportProgress(etape);
             //get the memory usage before the corrector code call and also the processor time
             informations.Add("Corrige_memoire_before", System.Diagnostics.Process.GetCurrentProcess().WorkingSet64);
             informations.Add("Corrige_processeur_before", System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime);
@@ -848,7 +848,7 @@ namespace ObraBex {
             //start the watch
             temps_exec.Start();
             //call the correction of the perturbated signal
-            byte[] signal_code = codecr.Corrige(erreur_genere);
+            byte[] signal_corrige = codecr.Corrige(erreur_genere);
             //stop the watch
             temps_exec.Stop();
             erreur_genere = null;
@@ -860,21 +860,21 @@ namespace ObraBex {
             informations.Add("Corrige_processeur_after", System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime);
 
             //updates progressbar
-            priori++;
-            travail.ReportProgress(priori);
+            etape++;
+            travail.ReportProgress(etape);
             //writes the corrected bitstream to file
             if (!radioButton1.Checked) {
                 informations.Add("Correction_adresse_fichier", System.IO.Path.Combine(informations["Working_directory"].ToString(), "texte_apres_correction.txt"));
-                write_txt(new System.IO.FileInfo((string)informations["Correction_adresse_fichier"]), signal_code);
+                write_txt(new System.IO.FileInfo((string)informations["Correction_adresse_fichier"]), signal_corrige);
             }
             else {
                 informations.Add("Correction_adresse_fichier", System.IO.Path.Combine(informations["Working_directory"].ToString(), "image_apres_correction.bmp"));
-                write_picture(new System.IO.FileInfo((string)informations["Correction_adresse_fichier"]), signal_code, image_header);
+                write_picture(new System.IO.FileInfo((string)informations["Correction_adresse_fichier"]), signal_corrige, image_header);
             }
-            signal_code = null;
+            signal_corrige = null;
             //updates progressbar
-            priori++;
-            travail.ReportProgress(priori);
+            etape++;
+            travail.ReportProgress(etape);
         }
 
         //function which occurs when the background worker has fisinhed his job
@@ -908,18 +908,18 @@ namespace ObraBex {
             //for all bytes of a stream
             for (int i = 0; i < (int)informations["Source_taille"]; i++) {
                 //get one bit of each bytes
-                byte octet_panel = source.ReadByte();
+                byte octet_source = source.ReadByte();
                 byte octet_erreur = erreur.ReadByte();
                 byte octet_correction = correction.ReadByte();
                 //for all bit
                 for (sbyte j = 7; j >= 0; j--) {
                     //count all modified bit and all bit modified but not corrected and puts the result in a hashtable
-                    if ((octet_panel & (1 << j)) != (octet_erreur & (1 << j))) {
+                    if ((octet_source & (1 << j)) != (octet_erreur & (1 << j))) {
                         // nb_erreur compares the source with the output decoded without
                         // correction, while non_cor compares it with the corrected output.
                         nb_erreur++;
                     }
-                    if ((octet_panel & (1 << j)) != (octet_correction & (1 << j))) {
+                    if ((octet_source & (1 << j)) != (octet_correction & (1 << j))) {
                         non_cor++;
                     }
                 }

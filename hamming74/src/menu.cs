@@ -14,11 +14,11 @@ class menu : IMenuAddOn
     public void Install(MenuStrip menu)
     {
         ToolStripMenuItem m_corrige = new System.Windows.Forms.ToolStripMenuItem();
-        ToolStripMenuItem m_licence = new System.Windows.Forms.ToolStripMenuItem();
+        ToolStripMenuItem m_apropos = new System.Windows.Forms.ToolStripMenuItem();
         ToolStripMenuItem m_aide = new System.Windows.Forms.ToolStripMenuItem();
 
         m_corrige.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            m_licence,
+            m_apropos,
             m_aide
         });
         m_corrige.Size = new System.Drawing.Size(40, 20);
@@ -26,11 +26,11 @@ class menu : IMenuAddOn
         m_corrige.Name = "mnuCorrect";
 
         // 
-        // m_licence
+        // m_apropos
         // 
-        m_licence.Size = new System.Drawing.Size(152, 22);
-        m_licence.Text = "A Propos";
-        m_licence.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
+        m_apropos.Size = new System.Drawing.Size(152, 22);
+        m_apropos.Text = "A Propos";
+        m_apropos.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
         // 
         // m_aide
         // 

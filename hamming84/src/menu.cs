@@ -12,16 +12,16 @@ class menu : IMenuAddOn {
 
     public void Install(MenuStrip menu) {
         ToolStripMenuItem mnuadds = new ToolStripMenuItem();
-        ToolStripMenuItem mnuHelp = new ToolStripMenuItem();
+        ToolStripMenuItem mnuAbout = new ToolStripMenuItem();
         ToolStripMenuItem mnuSite = new ToolStripMenuItem();
-        mnuadds.DropDownItems.AddRange(new ToolStripItem[] { mnuHelp, mnuSite });
+        mnuadds.DropDownItems.AddRange(new ToolStripItem[] { mnuAbout, mnuSite });
         mnuadds.Size = new System.Drawing.Size(40, 20);
         mnuadds.Text = "Hamming (8,4)";
         // UnInstall removes the menu by this name, so both must match.
         mnuadds.Name = "mnuCorrect";
-        mnuHelp.Size = new System.Drawing.Size(152, 22);
-        mnuHelp.Text = "A Propos";
-        mnuHelp.Click += new System.EventHandler(aboutToolStripMenuItem_Click);
+        mnuAbout.Size = new System.Drawing.Size(152, 22);
+        mnuAbout.Text = "A Propos";
+        mnuAbout.Click += new System.EventHandler(aboutToolStripMenuItem_Click);
         mnuSite.Size = new System.Drawing.Size(152, 22);
         mnuSite.Text = "Comment il marche?";
         mnuSite.Click += new System.EventHandler(webSiteToolStripMenuItem_Click);

@@ -85,12 +85,6 @@ class Traitement : ITraitement {
             raw_data[6,n/8] = Lire(bdata, n + 6);
             raw_data[7,n/8] = Lire(bdata, n + 7);
         }
-         for(int n = 0;n <taille_mot;n++){
-             raw_data[0,n] =raw_data[0,n] ;
-             raw_data[1,n] =raw_data[1,n] ;
-             raw_data[2,n] =raw_data[2,n] ;
-             raw_data[3,n] =raw_data[3,n] ;
-        }
         byte[] updated_data = new byte[4 * taille_mot];
         for(int n = 0;n < taille_mot * 4;n = n + 4){
             updated_data[n] =  raw_data[0,n/4];
@@ -160,12 +154,6 @@ class Traitement : ITraitement {
              }
         }
          S=null;
-        for(int n = 0;n <taille_mot;n++){
-             raw_data[0,n] =raw_data[0,n] ;
-             raw_data[1,n] =raw_data[1,n] ;
-             raw_data[2,n] =raw_data[2,n] ;
-             raw_data[3,n] =raw_data[3,n] ;
-        }
         // Returns only the corrected data bits, 4 bytes per word.
         byte[] updated_data = new byte[4 * taille_mot];
         for(int n = 0;n < taille_mot * 4;n = n + 4){

@@ -20,7 +20,7 @@ namespace Bruit_Blanc
             float pourcent = (float)param["Pourcentage"];
             // Number of bits to flip, e.g. 1000 bytes at 5% gives 50, raised to at least 1 for
             // small blocks.
-            int nbre_erreur = (int)((float)bdata.Length * pourcent / 100);
+            int nbre_erreur = (int)(bdata.Length * pourcent / 100);
             if (nbre_erreur < 1)
             {
                 nbre_erreur = 1;
@@ -60,12 +60,12 @@ namespace Bruit_Blanc
                 //
                 // Convert the binary to a mapping array
                 //
-                val = ((float)(binary & 0xffff) / (float)32767 - 1);
+                val = ((float)(binary & 0xffff) / 32767 - 1);
 
                 //
                 // Deduce the Offset
                 //
-                val *= (float)(delta/2);
+                val *= delta/2;
 
                 //
                 // Modify the Data
@@ -83,7 +83,7 @@ namespace Bruit_Blanc
                
                 // Only the lowest bit of the chosen byte is flipped.
                 bdata[idx] ^= 1;
-                pos += (int)delta;
+                pos += delta;
             }
 
             return bdata;

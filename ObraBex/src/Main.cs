@@ -414,12 +414,12 @@ namespace ObraBex {
                 // Strips the folder and the suffix to get the display name, so
                 // "...\plugins\hamming_drarinix.dll" becomes "hamming". The selection handlers rebuild
                 // the path from this name, so both places must use the same suffix.
-                cbCodes.Items.Add(System.IO.Path.GetFileName(liste_dll[i]).Replace("_drarinix.dll", "").ToString());
+                cbCodes.Items.Add(System.IO.Path.GetFileName(liste_dll[i]).Replace("_drarinix.dll", ""));
             }
             //get the list of errors generator plugins and put it in choice list
             liste_dll = System.IO.Directory.GetFiles(dossier_plugins, "*_ge.dll");
             for (int i = 0; i <= liste_dll.GetUpperBound(0); i++) {
-                cbPerturb.Items.Add(System.IO.Path.GetFileName(liste_dll[i]).Replace("_ge.dll", "").ToString());
+                cbPerturb.Items.Add(System.IO.Path.GetFileName(liste_dll[i]).Replace("_ge.dll", ""));
             }
         }
 
@@ -712,7 +712,6 @@ namespace ObraBex {
             for (int i = 0; i < datas.Length; i = i + 8) {
                 int octet = 0;
                 for (byte j = 0; j <= 7; j++) {
-                    System.ComponentModel.ByteConverter e = new System.ComponentModel.ByteConverter();
                     octet = octet + (datas[i + j] << (7 - j));
                 }
                 txt.Write((byte)octet);

@@ -29,11 +29,10 @@ namespace ObraBex {
 
                 // find the arguments
                 string[] parameters = Environment.GetCommandLineArgs();
-                int nb_parameters = parameters.Length;
 
                 // Index 0 holds the executable path, so a length of 2 means exactly one user
                 // argument. A missing file or extra arguments just open an empty main window.
-                if (nb_parameters == 2 && System.IO.File.Exists(parameters[1]) == true) {
+                if (parameters.Length == 2 && System.IO.File.Exists(parameters[1]) == true) {
 
                     var child = new Rapport(parameters[1], true);
                     child.MdiParent = mdi;

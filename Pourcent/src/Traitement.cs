@@ -43,7 +43,7 @@ namespace Pourcent
                 // The offset in [-1, 1) is scaled by half the spacing. With 20 it becomes -10 to 9
                 // bytes after truncation.
                 random = (((float)rand.NextDouble() / 0.5f) - 1);
-                random *= ((int)(projectionIntervalle / 2));
+                random *= projectionIntervalle / 2;
                 pos = proj + (int)random;
                 // The offset can push the position below zero, so it wraps to the end.
                 if (pos < 0)
@@ -60,7 +60,7 @@ namespace Pourcent
 
                     bdata[pos] ^= 1;
                     // The base always advances by the full spacing, whatever offset was used.
-                    proj += (int)projectionIntervalle;
+                    proj += projectionIntervalle;
             }
             return bdata;
         }
